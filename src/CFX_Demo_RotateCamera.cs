@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class CFX_Demo_RotateCamera : MonoBehaviour
+{
+    /// <summary>
+    /// Static, so toggling it pauses or resumes every rotating camera together.
+    /// </summary>
+    public static bool rotating = true;
+
+    public Transform rotationCenter;
+    public float speed = 30f;
+
+	// Update is called once per frame
+	void Update ()
+    {
+        if (rotating)
+            this.transform.RotateAround(rotationCenter.position, Vector3.up, speed * Time.deltaTime);
+    }
+}
