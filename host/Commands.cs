@@ -133,7 +133,7 @@ namespace Host
             const int steps = 10;
             for (int i = 1; i <= steps; i++)
             {
-                float half = 100 + distance * i / steps / 2, step = distance / steps / 2;
+                float half = 100 + (Math.Max(0, -distance) + distance * i / steps) / 2, step = distance / steps / 2;
                 Input.SetTouches(
                     new Touch { position = centre - Vector2.right * half, deltaPosition = -Vector2.right * step },
                     new Touch { position = centre + Vector2.right * half, deltaPosition = Vector2.right * step });

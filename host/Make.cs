@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Host
 {
@@ -39,6 +40,43 @@ namespace Host
             Camera camera = go.AddComponent<Camera>();
             camera.orthographicSize = 5.4f;
             return camera;
+        }
+
+        public static BoxCollider2D Box(GameObject go, float width, float height, bool trigger = false)
+        {
+            BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+            box.size = new Vector2(width, height);
+            box.isTrigger = trigger;
+            return box;
+        }
+
+        public static Image Image(string name, Transform parent, float width = 100, float height = 100)
+        {
+            GameObject go = Object(name, parent);
+            Image image = go.AddComponent<Image>();
+            image.sprite = new Sprite { name = name };
+            image.rectTransform.rect = new Rect(0, 0, width, height);
+            return image;
+        }
+
+        public static Text Text(string name, Transform parent, string text = "")
+        {
+            Text t = Object(name, parent).AddComponent<Text>();
+            t.text = text;
+            return t;
+        }
+
+        /// <summary>
+        /// The loading screen every scene has: inactive until a scene is opened through it.
+        /// </summary>
+        public static GameObject Loading()
+        {
+            GameObject panel = Object("loadingPanel");
+            LoadingScreen loading = panel.AddComponent<LoadingScreen>();
+            loading.filledImage = Image("loadingBar", panel.transform, 800, 40);
+            loading.loadingCursor = Image("loadingCursor", panel.transform, 60, 60).gameObject;
+            panel.SetActive(false);
+            return panel;
         }
     }
 }

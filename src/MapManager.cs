@@ -134,7 +134,7 @@ public class MapManager : MonoBehaviour
         else if(currentLevel==10)
         {
         	// A stored value of 10 places the car at the end of levels[8] and treats it as level
-        	// 9; the FixedUpdate branch for nextLevel above 9 stores nextLevel+1.
+        	// 9; the FixedUpdate branch for nextLevel 9 stores nextLevel+1.
         	Car.transform.position=levels[olabilirCurrentLevel-2].GetChild(2).position;
         	currentLevel--;
         }
@@ -268,15 +268,15 @@ public class MapManager : MonoBehaviour
 				//animasyon bitmiş levele gidiyo
 				LoadLevel=false;
                 backButton.SetActive(false);
-				// The scene index depends on the level: below 8 it is level+2, and from 9 on it is
-				// level+3, which leaves one build index unused between them. Level 8 takes the
-				// last branch and stores 9.
+				// The scene index depends on the level: below 8 it is level+2, and from 8 on it is
+				// level+3, which leaves one build index unused between them. Level 9 takes the
+				// last branch and stores 10.
 				if(nextLevel<8)
 				{
 		        	PlayerPrefs.SetInt ("currentLevel", nextLevel);
 					loadingPanel.GetComponent<LoadingScreen>().OpenScene(nextLevel+2);
 				}
-				else if(nextLevel==9)
+				else if(nextLevel==8)
 				{
 					PlayerPrefs.SetInt ("currentLevel", nextLevel);
 					loadingPanel.GetComponent<LoadingScreen>().OpenScene(nextLevel+3);
