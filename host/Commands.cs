@@ -189,6 +189,10 @@ namespace Host
                     Vector3 screen = camera.WorldToScreenPoint(world);
                     line += " screen " + (int)screen.x + " " + (int)screen.y;
                 }
+                if (go.transform.localScale != Vector3.one)
+                {
+                    line += " scale " + go.transform.localScale.x.ToString("0.00", CultureInfo.InvariantCulture);
+                }
                 if (sprite != null)
                 {
                     line += " sprite " + (sprite.sprite == null ? "none" : sprite.sprite.name) + (sprite.enabled ? "" : " (hidden)")

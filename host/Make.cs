@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -77,6 +78,28 @@ namespace Host
             loading.loadingCursor = Image("loadingCursor", panel.transform, 60, 60).gameObject;
             panel.SetActive(false);
             return panel;
+        }
+
+        /// <summary>
+        /// A tutorial manager on the object the scene's script reads it from, one tutorial for each
+        /// index the scene shows, with its panel, text and indicator.
+        /// </summary>
+        public static TutorialManager Tutorials(GameObject on, params TutorialFragment[] tutorials)
+        {
+            TutorialManager manager = on.AddComponent<TutorialManager>();
+            manager.tutorials = new List<TutorialFragment>(tutorials);
+            manager.lerpingTime = 2;
+            manager.TutorialPanel = Object("tutorialPanel");
+            manager.TutorialText = Text("tutorialText", manager.TutorialPanel.transform);
+            manager.TutorialPanel.SetActive(false);
+            manager.tutorialIndicator = Sprite("tutorialIndicator", null, 0, 0).gameObject;
+            manager.tutorialIndicator.SetActive(false);
+            return manager;
+        }
+
+        public static TutorialFragment Tutorial(string path, TutorialTypes.TutorialType type, string message, Transform target, Transform dragTarget = null)
+        {
+            return new TutorialFragment { LocalPath = path, tutorialType = type, Message = message, Target = target, DragTarget = dragTarget, Radius = 1.5f };
         }
     }
 }

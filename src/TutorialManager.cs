@@ -47,11 +47,14 @@ public class TutorialManager : MonoBehaviour
 
     private void Awake()
     {
-        // Clearing every key on each load makes all tutorials count as active again in every visit
-        // to the scene.
-        for (int i = 0; i < tutorials.Count; i++)
+        // With isTesting set, every key is cleared on each load, so all tutorials count as active
+        // again in every visit to the scene.
+        if (isTesting)
         {
-            PlayerPrefs.DeleteKey(tutorials[i].GetPath());
+            for (int i = 0; i < tutorials.Count; i++)
+            {
+                PlayerPrefs.DeleteKey(tutorials[i].GetPath());
+            }
         }
         // -1 means no tutorial is showing. ShowTutorial and PassTutorial both test for it.
         currentTutorial = -1;
