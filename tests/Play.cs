@@ -51,6 +51,11 @@ namespace Tests
             return GameObject.Find(name);
         }
 
+        public static Transform[] Children(Transform parent)
+        {
+            return Enumerable.Range(0, parent.childCount).Select(parent.GetChild).ToArray();
+        }
+
         public void Dispose()
         {
             Console.SetOut(console);
