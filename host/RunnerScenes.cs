@@ -151,5 +151,63 @@ namespace Host
             item.AddComponent<TypeScript>().type = type;
             return item;
         }
+
+        /// <summary>
+        /// Scene 7: the car or the moped drives on pooled backgrounds whose triggers ask for a faster
+        /// or a slower speed.
+        /// </summary>
+        static void FastSlow()
+        {
+            GameObject go = Make.Object("FastSlowManager");
+            FastSlowManager manager = go.AddComponent<FastSlowManager>();
+            manager.loadingScreen = Make.Loading();
+            manager.kmText = Make.Text("km", null);
+            manager.missionInfo = Make.Text("mission", null);
+            manager.counterTxt = Make.Text("counter", null, "0");
+            manager.kmIndicator = Make.Sprite("kmIndicator", null, 0, 0).gameObject;
+            manager.kmIndicator.transform.localEulerAngles = new Vector3(0, 0, 30);
+
+            GameObject player = Make.Object("player", null, 0, -2);
+            player.tag = "Player";
+            Make.Box(player, 3, 1.5f);
+            player.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+            GameObject car = Make.Sprite("car", player.transform, 0, 0).gameObject;
+            for (int i = 0; i < 2; i++)
+            {
+                Make.Sprite("wheel" + i, car.transform, i == 0 ? -1 : 1, -0.6f).gameObject.AddComponent<wheelScript>();
+            }
+            car.SetActive(false);
+            GameObject moped = Make.Sprite("moped", player.transform, 0, 0).gameObject;
+            moped.AddComponent<Animator>();
+            moped.SetActive(false);
+            manager.playerGO = player;
+            Camera camera = Make.Camera();
+            camera.transform.SetParent(player.transform, false);
+            camera.transform.localPosition = new Vector3(4, 2, -10);
+
+            manager.backgroundParent = Make.Object("backgrounds").transform;
+            for (int i = 0; i < 3; i++)
+            {
+                Transform background = Make.Sprite("road" + i, manager.backgroundParent, 60 * i, 0).transform;
+                Make.Object("end", background, 60, 0);
+                Trigger(background, 30, "poolTrigger").AddComponent<fastSlowPool>().manager = manager;
+                fastSlowTrigger slower = Trigger(background, 10, "slowerTrigger").AddComponent<fastSlowTrigger>();
+                slower.manager = manager;
+                fastSlowTrigger faster = Trigger(background, 40, "fasterTrigger").AddComponent<fastSlowTrigger>();
+                faster.manager = manager;
+                faster.isFaster = true;
+            }
+            Make.Tutorials(go,
+                Make.Tutorial("FastSlow0", Kind.Click, "Slow down: let go of the gas or brake", manager.kmIndicator.transform),
+                Make.Tutorial("FastSlow1", Kind.Click, "Speed up: press the gas", manager.kmIndicator.transform));
+        }
+
+        static GameObject Trigger(Transform parent, float x, string name)
+        {
+            GameObject trigger = Make.Object(name, parent, x, 0);
+            trigger.transform.position = new Vector3(trigger.transform.position.x, 0, 1);
+            Make.Box(trigger, 0.5f, 20, true);
+            return trigger;
+        }
     }
 }

@@ -11,6 +11,10 @@ namespace Tests
         [InlineData(3)]
         [InlineData(4)]
         [InlineData(5)]
+        [InlineData(6)]
+        [InlineData(7)]
+        [InlineData(8)]
+        [InlineData(9)]
         public void BackToMapsOpensTheMapThroughTheLoadingScreenAndUnlocksNothing(int scene)
         {
             using (Play play = new Play(scene))

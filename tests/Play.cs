@@ -26,6 +26,7 @@ namespace Tests
                 PlayerPrefs.SetInt(pref.key, pref.value);
             }
             Game.Start(scene);
+            Do("wait 0");
         }
 
         public string Output
