@@ -15,7 +15,7 @@ namespace Host
                 "Splash", "Menu", "BigOrSmall", "TallOrShort", "HeavyOrLight", "DirtyClean", "GeceGunduz",
                 "FastSlow", "FullEmpty", "Puzzle", "ParcaButun", "HotCold", "TekCift"
             };
-            Action[] builders = { Splash, Menu, BigOrSmall, TallOrShort, HeavyOrLight, DirtyClean, GeceGunduz, FastSlow, FullEmpty, Puzzle };
+            Action[] builders = { Splash, Menu, BigOrSmall, TallOrShort, HeavyOrLight, DirtyClean, GeceGunduz, FastSlow, FullEmpty, Puzzle, ParcaButun, HotCold, TekCift };
             for (int i = 0; i < names.Length; i++)
             {
                 Engine.AddScene(i, names[i], i < builders.Length ? builders[i] : null);

@@ -15,6 +15,9 @@ namespace Tests
         [InlineData(7)]
         [InlineData(8)]
         [InlineData(9)]
+        [InlineData(10)]
+        [InlineData(11)]
+        [InlineData(12)]
         public void BackToMapsOpensTheMapThroughTheLoadingScreenAndUnlocksNothing(int scene)
         {
             using (Play play = new Play(scene))

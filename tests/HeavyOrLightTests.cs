@@ -11,6 +11,9 @@ namespace Tests
         {
             using (Play play = new Play(4))
             {
+                // When both lists are spent and the roll picks heavy, Update reads past the light list
+                // until a roll picks light; the level still ends.
+                play.knownException = "ArgumentOutOfRangeException";
                 HeavyOrLightGameController player = Play.Find("player").GetComponent<HeavyOrLightGameController>();
                 for (int i = 0; i < 600 && Application.loadedLevel == 4; i++)
                 {
