@@ -189,6 +189,10 @@ namespace Host
                     Vector3 screen = camera.WorldToScreenPoint(world);
                     line += " screen " + (int)screen.x + " " + (int)screen.y;
                 }
+                if (go.transform.eulerAngles.z != 0)
+                {
+                    line += " angle " + go.transform.eulerAngles.z.ToString("0.0", CultureInfo.InvariantCulture);
+                }
                 if (go.transform.localScale != Vector3.one)
                 {
                     line += " scale " + go.transform.localScale.x.ToString("0.00", CultureInfo.InvariantCulture);

@@ -76,6 +76,8 @@ namespace Host
             map.Car = Make.Sprite("Car", map.mapsPanel.transform, 0, 0).gameObject;
             Make.Sprite("CarWheel0", map.Car.transform, -0.3f, -0.3f);
             Make.Sprite("CarWheel1", map.Car.transform, 0.3f, -0.3f);
+            Make.Sprite("balloon", map.mainPanel.transform, -9, 6).gameObject.AddComponent<ObjectAnimations>().objectSwing = true;
+            Make.Sprite("sun", map.mainPanel.transform, 12, 8).gameObject.AddComponent<ObjectAnimations>().turn = true;
             map.backButton = Make.Sprite("backButton", null, -12, 7).gameObject;
             map.backButton.SetActive(false);
             map.mapsPanel.SetActive(false);

@@ -185,6 +185,13 @@ namespace Host
             camera.transform.SetParent(player.transform, false);
             camera.transform.localPosition = new Vector3(4, 2, -10);
 
+            GameObject lights = Make.Object("trafficLight", null, 6, 1);
+            lights.AddComponent<TrafikLambasi>();
+            foreach (string lamp in new[] { "red", "yellow", "green" })
+            {
+                Make.Sprite(lamp, lights.transform, 0, 0).gameObject.SetActive(lamp == "red");
+            }
+
             manager.backgroundParent = Make.Object("backgrounds").transform;
             for (int i = 0; i < 3; i++)
             {

@@ -24,7 +24,19 @@ namespace Host
 
         static void Splash()
         {
-            Make.Camera();
+            Camera camera = Make.Camera();
+            CFX_Demo_RotateCamera rotate = camera.gameObject.AddComponent<CFX_Demo_RotateCamera>();
+            rotate.rotationCenter = Make.Object("rotationCenter").transform;
+            GameObject effect = Make.Sprite("cfxEffect", null, 0, -2).gameObject;
+            effect.AddComponent<ParticleSystem>();
+            effect.AddComponent<CFX_ShurikenThreadFix>();
+            effect.AddComponent<CFX_AutoDestructShuriken>();
+            effect.AddComponent<CFX_InspectorHelp>().Title = "Bubbles";
+            GameObject sparks = Make.Sprite("cfxSparks", effect.transform, 0, 0).gameObject;
+            sparks.AddComponent<ParticleSystem>();
+            sparks.AddComponent<CFX_Demo_RandomDir>();
+            Make.Sprite("cfxGlow", effect.transform, 0, 0).gameObject.AddComponent<CFX_Demo_RandomDirectionTranslate>();
+            Make.Sprite("cfxRing", effect.transform, 0, 0).gameObject.AddComponent<CFX_Demo_Translate>();
             GameObject splash = Make.Sprite("splash", null, 0, 0).gameObject;
             AudioClip bubble = Make.Clip("bubble");
             splash.AddComponent<Splash>().Bubble = bubble;

@@ -39,6 +39,7 @@ namespace Host
                 Make.Box(item, 1.2f, 1.2f);
                 manager.positions[i] = Make.Object(items[i] + "Place", null, -8.5f + 1.7f * i, 4.5f).transform;
             }
+            Make.Sprite("twinkle", null, -7, 4).gameObject.AddComponent<LightOnOff>();
             Make.Tutorials(go,
                 Make.Tutorial("GeceGunduz0", Kind.Text, "Well done! Now the others", null),
                 Make.Tutorial("GeceGunduz1", Kind.Drag, "The owl belongs to the night", shelf.GetChild(0), night.transform));

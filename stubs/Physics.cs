@@ -122,8 +122,9 @@ namespace UnityEngine
         internal const float step = 0.02f;
         const float touch = 0.01f;
         public static Vector2 gravity = new Vector2(0, -9.81f);
-        static HashSet<(Collider2D, Collider2D)> triggers = new HashSet<(Collider2D, Collider2D)>();
-        static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
+        // Pairs in the order they were found, so the messages go out in the same order every run.
+        static List<(Collider2D, Collider2D)> triggers = new List<(Collider2D, Collider2D)>();
+        static List<(Collider2D, Collider2D)> contacts = new List<(Collider2D, Collider2D)>();
 
         /// <summary>
         /// A point test: the box under the point nearest the camera (lowest z), then the last made.
@@ -204,7 +205,7 @@ namespace UnityEngine
         internal static void Step()
         {
             List<Collider2D> live = Live(~0);
-            HashSet<(Collider2D, Collider2D)> nowContacts = new HashSet<(Collider2D, Collider2D)>();
+            List<(Collider2D, Collider2D)> nowContacts = new List<(Collider2D, Collider2D)>();
             foreach (Rigidbody2D body in Engine.bodies.ToArray())
             {
                 if (body.destroyed || !body.gameObject.activeInHierarchy || body.bodyType == RigidbodyType2D.Static)
@@ -251,7 +252,7 @@ namespace UnityEngine
             contacts = nowContacts;
 
             live = Live(~0);
-            HashSet<(Collider2D, Collider2D)> nowTriggers = new HashSet<(Collider2D, Collider2D)>();
+            List<(Collider2D, Collider2D)> nowTriggers = new List<(Collider2D, Collider2D)>();
             for (int i = 0; i < live.Count; i++)
             {
                 for (int j = i + 1; j < live.Count; j++)
@@ -269,7 +270,7 @@ namespace UnityEngine
                     nowTriggers.Add((a, b));
                 }
             }
-            HashSet<(Collider2D, Collider2D)> before = triggers;
+            List<(Collider2D, Collider2D)> before = triggers;
             triggers = nowTriggers;
             foreach ((Collider2D a, Collider2D b) in nowTriggers)
             {

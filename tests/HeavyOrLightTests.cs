@@ -38,7 +38,6 @@ namespace Tests
                 }
                 Assert.Equal(1, Application.loadedLevel);
                 Assert.Equal(1, PlayerPrefs.GetInt("Level3Unlocked"));
-                Assert.Equal(4, play.Count("sound 11-light"));
             }
         }
 

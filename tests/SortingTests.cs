@@ -68,6 +68,8 @@ namespace Tests
                     PassTutorial(play, "FullEmptyManager", 8);
                     if (Application.loadedLevel == 8 && manager.objectToSpawn != null && manager.objectToSpawn.transform.position == manager.endPos.position)
                     {
+                        play.Do("wait 0.1");
+                        PassTutorial(play, "FullEmptyManager", 8);
                         play.Do("tap " + (manager.objectInHand == 1 ? "emptyBarrel" : "fullBarrel"), "wait 2.1");
                         Assert.Equal((++answered).ToString(), manager.counterText.text);
                     }

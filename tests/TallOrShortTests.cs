@@ -74,6 +74,10 @@ namespace Tests
                 for (int i = 0; i < 100 && play.Count("scene 3 TallOrShort") < 2; i++)
                 {
                     play.Do("wait 0.1");
+                    if (Play.Find("TallOrShortManager").GetComponent<TutorialManager>().IsTutorialActive())
+                    {
+                        play.Do("press PassTutorial");
+                    }
                 }
                 Assert.Equal(2, play.Count("scene 3 TallOrShort"));
                 Assert.Equal(0, PlayerPrefs.GetInt("Level2Unlocked"));

@@ -18,7 +18,7 @@ namespace Tests
                 Assert.Equal("Dirty clothes go in the dirty basket", tutorials.TutorialText.text);
                 play.Do("wait 1");
                 Vector3 halfway = tutorials.tutorialIndicator.transform.position;
-                Assert.Equal((from + to).x / 2, halfway.x, 0);
+                Assert.InRange(halfway.x, (from + to).x / 2 - 0.5f, (from + to).x / 2 + 0.5f);
                 play.Do("wait 1");
                 Assert.Equal(to, tutorials.tutorialIndicator.transform.position);
 
