@@ -113,11 +113,11 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Alive for duration seconds of scaled time after Play.
+    /// Alive for a second of scaled time after Play.
     /// </summary>
     public class ParticleSystem : Component
     {
-        public float duration = 1;
+        const float duration = 1;
         public bool enableEmission = true;
         double aliveUntil;
 

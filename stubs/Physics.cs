@@ -55,7 +55,7 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1, 1);
 
         internal override Vector2 Size
         {
@@ -67,17 +67,15 @@ namespace UnityEngine
     {
         public RigidbodyType2D bodyType;
         public Vector2 velocity;
-        public float mass = 1;
-        public float gravityScale = 1;
 
         /// <summary>
-        /// A force for one physics step.
+        /// A force for one physics step, on a body of mass 1.
         /// </summary>
         public void AddForce(Vector2 force)
         {
             if (bodyType == RigidbodyType2D.Dynamic)
             {
-                velocity += force / mass * Physics2D.step;
+                velocity += force * Physics2D.step;
             }
         }
     }
@@ -214,7 +212,7 @@ namespace UnityEngine
                 }
                 if (body.bodyType == RigidbodyType2D.Dynamic)
                 {
-                    body.velocity += gravity * body.gravityScale * step;
+                    body.velocity += gravity * step;
                 }
                 body.transform.position += (Vector3)(body.velocity * step);
                 if (body.bodyType != RigidbodyType2D.Dynamic)

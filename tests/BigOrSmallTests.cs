@@ -10,13 +10,6 @@ namespace Tests
             get { return Play.Find("BigOrSmallManager").GetComponent<BigOrSmallManager>(); }
         }
 
-        static void PassTutorial(Play play)
-        {
-            if (Application.loadedLevel == 2 && Play.Find("BigOrSmallManager").GetComponent<TutorialManager>().IsTutorialActive())
-            {
-                play.Do("press PassTutorial");
-            }
-        }
 
         [Fact]
         public void EveryPairSortedIntoItsBoxUnlocksTheNextLevel()
@@ -30,7 +23,7 @@ namespace Tests
                     {
                         break;
                     }
-                    PassTutorial(play);
+                    play.PassTutorial();
                     BigOrSmallManager manager = Manager;
                     foreach (Transform item in manager.bigObjects)
                     {
@@ -64,7 +57,7 @@ namespace Tests
                 while (big.position.x < -5.5f || Manager.smallObjects[0].position.x < -5.5f)
                 {
                     play.Do("wait 0.1");
-                    PassTutorial(play);
+                    play.PassTutorial();
                 }
                 Vector3 picked = big.position;
                 play.Do("drag big0 smallBox", "wait 1");
@@ -84,7 +77,7 @@ namespace Tests
                 for (int i = 0; i < 100 && play.Count("scene 2 BigOrSmall") < 2; i++)
                 {
                     play.Do("wait 0.5");
-                    PassTutorial(play);
+                    play.PassTutorial();
                 }
                 Assert.Equal(2, play.Count("scene 2 BigOrSmall"));
                 Assert.Equal(0, PlayerPrefs.GetInt("Level1Unlocked"));

@@ -21,10 +21,7 @@ namespace Tests
             foreach (string command in commands)
             {
                 play.Do(command);
-                if (Application.loadedLevel == 5 && Play.Find("DirtyCleanManager").GetComponent<TutorialManager>().IsTutorialActive())
-                {
-                    play.Do("press PassTutorial");
-                }
+                play.PassTutorial();
             }
         }
 

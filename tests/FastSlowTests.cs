@@ -5,13 +5,6 @@ namespace Tests
 {
     public class FastSlowTests
     {
-        static void PassTutorial(Play play)
-        {
-            if (Application.loadedLevel == 7 && Play.Find("FastSlowManager").GetComponent<TutorialManager>().IsTutorialActive())
-            {
-                play.Do("press PassTutorial");
-            }
-        }
 
         [Fact]
         public void SpeedingUpAndSlowingDownWhenAskedUnlocksTheNextLevel()
@@ -23,7 +16,7 @@ namespace Tests
                 for (int i = 0; i < 1200 && Application.loadedLevel == 7; i++)
                 {
                     play.Do("wait 0.1");
-                    PassTutorial(play);
+                    play.PassTutorial();
                     if (play.Count("sound 6-faster") > faster)
                     {
                         faster++;
@@ -49,13 +42,13 @@ namespace Tests
                 FastSlowManager manager = Play.Find("FastSlowManager").GetComponent<FastSlowManager>();
                 Transform player = manager.playerGO.transform;
                 play.Do("press Gas true", "wait 3");
-                PassTutorial(play);
+                play.PassTutorial();
                 play.Do("wait 0.5");
                 Assert.Equal(360 - 210, manager.kmIndicator.transform.localEulerAngles.z, 1);
                 for (int i = 0; i < 40 && play.Count("sound 26-wrong") == 0; i++)
                 {
                     play.Do("wait 0.1");
-                    PassTutorial(play);
+                    play.PassTutorial();
                 }
                 Assert.Equal(1, play.Count("sound 26-wrong"));
                 Assert.Equal("0", manager.counterTxt.text);

@@ -22,10 +22,7 @@ namespace Tests
                     {
                         break;
                     }
-                    if (player.GetComponent<TutorialManager>().IsTutorialActive())
-                    {
-                        play.Do("press PassTutorial");
-                    }
+                    play.PassTutorial();
                     foreach (GameObject item in player.lightObjects)
                     {
                         float ahead = item.transform.position.x - player.transform.position.x;
@@ -51,10 +48,7 @@ namespace Tests
                 for (int i = 0; i < 300 && (far == null || heavy == null); i++)
                 {
                     play.Do("wait 0.1");
-                    if (player.GetComponent<TutorialManager>().IsTutorialActive())
-                    {
-                        play.Do("press PassTutorial");
-                    }
+                    play.PassTutorial();
                     foreach (GameObject item in player.lightObjects)
                     {
                         float ahead = item.transform.position.x - player.transform.position.x;

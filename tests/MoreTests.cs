@@ -6,13 +6,6 @@ namespace Tests
 {
     public class MoreTests
     {
-        static void PassTutorial(Play play, string manager, int scene)
-        {
-            if (Application.loadedLevel == scene && Play.Find(manager).GetComponent<TutorialManager>().IsTutorialActive())
-            {
-                play.Do("press PassTutorial");
-            }
-        }
 
         static void Swipe(Play play, int dx, int dy)
         {
@@ -24,7 +17,7 @@ namespace Tests
         {
             using (Play play = new Play(10))
             {
-                PassTutorial(play, "ParcaButunManager", 10);
+                play.PassTutorial();
                 Transform player = Play.Find("Player").transform;
                 Swipe(play, 0, 200);
                 Assert.Equal(new Vector3(-9, -3, 0), player.position);
@@ -53,7 +46,7 @@ namespace Tests
         {
             using (Play play = new Play(10))
             {
-                PassTutorial(play, "ParcaButunManager", 10);
+                play.PassTutorial();
                 Transform player = Play.Find("Player").transform;
                 Swipe(play, 90, 0);
                 Assert.Equal(new Vector3(-9, -3, 0), player.position);
@@ -73,7 +66,7 @@ namespace Tests
             for (int i = 0; i < 3000 && Application.loadedLevel == 11 && play.Count("scene 11 HotCold") == 1; i++)
             {
                 play.Do("wait 0.05");
-                PassTutorial(play, "HotColdManager", 11);
+                play.PassTutorial();
                 if (jump && Application.loadedLevel == 11 && Enumerable.Range(0, 10).Select(n => 15 + 10 * n - player.position.x).Any(d => d > 2.2f && d < 2.8f))
                 {
                     play.Do("press Jump");
@@ -136,7 +129,7 @@ namespace Tests
         {
             using (Play play = new Play(12))
             {
-                PassTutorial(play, "TekCiftManager", 12);
+                play.PassTutorial();
                 for (int i = 0; i < 4; i++)
                 {
                     TekCiftCharacter character = Play.Find("Character" + i).GetComponent<TekCiftCharacter>();
@@ -146,7 +139,7 @@ namespace Tests
                 }
                 Assert.Equal(new[] { 21, 22, 23, 13, 21, 22, 23, 13 }, play.Output.Split('\n').Where(l => l.StartsWith("sound 2") || l.StartsWith("sound 13"))
                     .Where(l => !l.StartsWith("sound 24")).Select(l => int.Parse(l.Split(' ', '-')[1])));
-                Assert.Empty(Play.Find("TekCiftManager").GetComponent<TekCiftManager>().positions.Where(p => p.GetComponentsInChildren<Collider2D>().Any()));
+                Assert.DoesNotContain(Play.Find("TekCiftManager").GetComponent<TekCiftManager>().positions, p => p.GetComponentsInChildren<Collider2D>().Any());
                 play.Do("wait 0.9");
                 Assert.Equal(12, Application.loadedLevel);
                 play.Do("wait 2.3");
@@ -160,7 +153,7 @@ namespace Tests
         {
             using (Play play = new Play(12))
             {
-                PassTutorial(play, "TekCiftManager", 12);
+                play.PassTutorial();
                 TekCiftCharacter first = Play.Find("Character0").GetComponent<TekCiftCharacter>();
                 string item = "a" + first.shoeChosen;
                 string other = Enumerable.Range(1, 3).Select(i => Play.Find("Character" + i).GetComponent<TekCiftCharacter>())

@@ -52,6 +52,17 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// Passes the tutorial on show, if there is one.
+        /// </summary>
+        public void PassTutorial()
+        {
+            if (Engine.Objects.Select(o => o.GetComponent<TutorialManager>()).Any(t => t != null && t.IsTutorialActive()))
+            {
+                Do("press PassTutorial");
+            }
+        }
+
         public static GameObject Find(string name)
         {
             return GameObject.Find(name);

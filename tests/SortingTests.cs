@@ -6,13 +6,6 @@ namespace Tests
 {
     public class SortingTests
     {
-        static void PassTutorial(Play play, string manager, int scene)
-        {
-            if (Application.loadedLevel == scene && Play.Find(manager).GetComponent<TutorialManager>().IsTutorialActive())
-            {
-                play.Do("press PassTutorial");
-            }
-        }
 
         [Fact]
         public void EveryItemOnItsHalfOfTheWheelUnlocksTheNextLevel()
@@ -23,7 +16,7 @@ namespace Tests
                 Transform[] items = Play.Children(Play.Find("shelf").transform);
                 for (int i = 0; i < items.Length; i++)
                 {
-                    PassTutorial(play, "GeceGunduzManager", 6);
+                    play.PassTutorial();
                     play.Do("drag " + items[i].name + (items[i].tag == "NightObject" ? " Night" : " Day"), "wait 1.1");
                     if (i < items.Length - 1)
                     {
@@ -43,7 +36,7 @@ namespace Tests
         {
             using (Play play = new Play(6))
             {
-                PassTutorial(play, "GeceGunduzManager", 6);
+                play.PassTutorial();
                 Transform owl = Play.Find("owl").transform;
                 Vector3 shelf = owl.position;
                 play.Do("drag owl Day", "wait 1.1");
@@ -65,11 +58,11 @@ namespace Tests
                 for (int i = 0; i < 300 && Application.loadedLevel == 8; i++)
                 {
                     play.Do("wait 0.1");
-                    PassTutorial(play, "FullEmptyManager", 8);
+                    play.PassTutorial();
                     if (Application.loadedLevel == 8 && manager.objectToSpawn != null && manager.objectToSpawn.transform.position == manager.endPos.position)
                     {
                         play.Do("wait 0.1");
-                        PassTutorial(play, "FullEmptyManager", 8);
+                        play.PassTutorial();
                         play.Do("tap " + (manager.objectInHand == 1 ? "emptyBarrel" : "fullBarrel"), "wait 2.1");
                         Assert.Equal((++answered).ToString(), manager.counterText.text);
                     }
@@ -88,7 +81,7 @@ namespace Tests
             {
                 FullEmptyManager manager = Play.Find("FullEmptyManager").GetComponent<FullEmptyManager>();
                 play.Do("wait 3.1");
-                PassTutorial(play, "FullEmptyManager", 8);
+                play.PassTutorial();
                 GameObject thing = manager.objectToSpawn;
                 play.Do("tap " + (manager.objectInHand == 1 ? "fullBarrel" : "emptyBarrel"), "wait 2.1");
                 Assert.Equal(1, play.Count("sound 25-error"));
@@ -103,7 +96,7 @@ namespace Tests
         {
             using (Play play = new Play(9))
             {
-                PassTutorial(play, "PuzzleManager", 9);
+                play.PassTutorial();
                 foreach (string shape in new[] { "circle", "square", "triangle", "star" })
                 {
                     play.Do("drag " + shape + " " + shape + "Socket", "wait 1.1");
@@ -123,7 +116,7 @@ namespace Tests
         {
             using (Play play = new Play(9))
             {
-                PassTutorial(play, "PuzzleManager", 9);
+                play.PassTutorial();
                 Transform circle = Play.Find("circle").transform;
                 Vector3 place = circle.position;
                 Assert.Contains(Play.Find("PuzzleManager").GetComponent<PuzzleManager>().positions, p => p.position == place);

@@ -22,10 +22,7 @@ namespace Tests
                 {
                     break;
                 }
-                if (manager.GetComponent<TutorialManager>().IsTutorialActive())
-                {
-                    play.Do("press PassTutorial");
-                }
+                play.PassTutorial();
                 Transform next = Play.Children(manager.shortObstaclesParent).Concat(Play.Children(manager.longObstaclesParent))
                     .Where(o => o.position.x - player.position.x > -0.3f).OrderBy(o => o.position.x).FirstOrDefault();
                 bool grounded = body.velocity.y == 0 && player.position.y < 0.6f;
@@ -64,20 +61,14 @@ namespace Tests
                 for (int i = 0; i < 400 && play.Count("sound 19-hit") < 4; i++)
                 {
                     play.Do("wait 0.1");
-                    if (Play.Find("TallOrShortManager").GetComponent<TutorialManager>().IsTutorialActive())
-                    {
-                        play.Do("press PassTutorial");
-                    }
+                    play.PassTutorial();
                 }
                 Assert.Equal(0.2f, walk.energyBar.fillAmount, 3);
                 Assert.Equal("0", Play.Find("counter").GetComponent<UnityEngine.UI.Text>().text);
                 for (int i = 0; i < 100 && play.Count("scene 3 TallOrShort") < 2; i++)
                 {
                     play.Do("wait 0.1");
-                    if (Play.Find("TallOrShortManager").GetComponent<TutorialManager>().IsTutorialActive())
-                    {
-                        play.Do("press PassTutorial");
-                    }
+                    play.PassTutorial();
                 }
                 Assert.Equal(2, play.Count("scene 3 TallOrShort"));
                 Assert.Equal(0, PlayerPrefs.GetInt("Level2Unlocked"));
