@@ -157,7 +157,15 @@ namespace Host
                     if (m != null)
                     {
                         object[] args = argument == null ? null : new[] { Convert.ChangeType(argument, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
-                        m.Invoke(b, args);
+                        try
+                        {
+                            m.Invoke(b, args);
+                        }
+                        catch (TargetInvocationException e)
+                        {
+                            // As a UI event in the engine: printed, and the game goes on.
+                            Console.WriteLine("exception: " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
+                        }
                         Engine.Frame();
                         return;
                     }
