@@ -18,7 +18,7 @@ namespace Host
             Action[] builders = { Splash, Menu, BigOrSmall, TallOrShort, HeavyOrLight, DirtyClean, GeceGunduz, FastSlow, FullEmpty, Puzzle, ParcaButun, HotCold, TekCift };
             for (int i = 0; i < names.Length; i++)
             {
-                Engine.AddScene(i, names[i], i < builders.Length ? builders[i] : null);
+                Engine.AddScene(i, names[i], builders[i]);
             }
         }
 

@@ -36,6 +36,8 @@ namespace Tests
                 }
                 Assert.Equal(1, Application.loadedLevel);
                 Assert.Equal(1, PlayerPrefs.GetInt("Level1Unlocked"));
+                play.Do("wait 0");
+                Assert.True(Play.Find("MapManager").GetComponent<MapManager>().mapsPanel.activeSelf);
                 Assert.Equal(0, play.Count("scene 2 BigOrSmall") - 1);
             }
         }
@@ -74,11 +76,20 @@ namespace Tests
         {
             using (Play play = new Play(2))
             {
+                Transform first = Manager.bigObjects[0];
                 for (int i = 0; i < 100 && play.Count("scene 2 BigOrSmall") < 2; i++)
                 {
+                    if (first && !first.GetComponent<Collider2D>().enabled && first.position.x > 6)
+                    {
+                        float y = first.position.y;
+                        play.Do("wait 0.2");
+                        Assert.True(first.position.y < y - 0.1f);
+                        first = null;
+                    }
                     play.Do("wait 0.5");
                     play.PassTutorial();
                 }
+                Assert.Null(first);
                 Assert.Equal(2, play.Count("scene 2 BigOrSmall"));
                 Assert.Equal(0, PlayerPrefs.GetInt("Level1Unlocked"));
                 Assert.Equal(1, Time.timeScale);

@@ -30,6 +30,7 @@ namespace Tests
                         {
                             play.Do("tap " + item.name);
                             Assert.False(item.activeSelf);
+                            Assert.Equal(play.Count("sound 11-light").ToString(), player.countText.text);
                         }
                     }
                 }

@@ -22,7 +22,9 @@ namespace Tests
                 play.Do("wait 0.6", "tap playButton");
                 Assert.Contains("sound 4-start", play.Output);
                 Assert.Equal(0, Map.playButton.transform.position.x, 2);
-                play.Do("wait 3.8");
+                play.Do("wait 2.1");
+                Assert.Equal(16, Map.playButton.transform.position.x, 2);
+                play.Do("wait 1.7");
                 Assert.False(Map.mapsPanel.activeSelf);
                 play.Do("wait 0.3");
                 Assert.True(Map.mapsPanel.activeSelf);

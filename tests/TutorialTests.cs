@@ -16,12 +16,15 @@ namespace Tests
                 Assert.Equal(0, Time.timeScale);
                 Assert.True(tutorials.TutorialPanel.activeSelf);
                 Assert.Equal("Dirty clothes go in the dirty basket", tutorials.TutorialText.text);
-                play.Do("wait 1");
-                Vector3 halfway = tutorials.tutorialIndicator.transform.position;
-                Assert.InRange(halfway.x, (from + to).x / 2 - 0.5f, (from + to).x / 2 + 0.5f);
-                play.Do("wait 1");
-                Assert.Equal(to, tutorials.tutorialIndicator.transform.position);
-
+                Vector3[] seen = new Vector3[30];
+                for (int i = 0; i < seen.Length; i++)
+                {
+                    play.Do("wait 0.1");
+                    seen[i] = tutorials.tutorialIndicator.transform.position;
+                }
+                Assert.All(seen, p => Assert.Equal(0, Vector3.Distance(p, from) + Vector3.Distance(p, to) - Vector3.Distance(from, to), 3));
+                Assert.Contains(seen, p => p == to);
+                Assert.Contains(seen, p => Vector3.Distance(p, from) > 0.5f && Vector3.Distance(p, to) > 0.5f);
                 play.Do("drag corapD dirtyBasket");
                 Assert.Equal(from, Play.Find("corapD").transform.position);
                 play.Do("press PassTutorial");
