@@ -221,10 +221,6 @@ namespace UnityEngine
             this.a = a;
         }
 
-        public Color(float r, float g, float b) : this(r, g, b, 1)
-        {
-        }
-
         public static Color white { get { return new Color(1, 1, 1, 1); } }
 
         public static Color Lerp(Color a, Color b, float t)
