@@ -74,9 +74,7 @@ namespace Host
                 GameObject ground = Make.Object("ground", background, 10, -1);
                 ground.tag = "Ground";
                 Make.Box(ground, 20, 2);
-                GameObject trigger = Make.Object("bgTrigger", background, 10, 5);
-                Make.Box(trigger, 0.5f, 20, true);
-                trigger.AddComponent<HotColdPooling>().manager = manager;
+                Trigger(background, 10, "bgTrigger").AddComponent<HotColdPooling>().manager = manager;
             }
             for (int i = 0; i < 10; i++)
             {

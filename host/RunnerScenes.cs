@@ -53,9 +53,7 @@ namespace Host
             {
                 Transform background = Make.Sprite("background" + i, manager.backgroundParent, 40 * i, 0).transform;
                 Make.Object("end", background, 40, 0);
-                GameObject trigger = Make.Object("bgTrigger", background, 20, 5);
-                Make.Box(trigger, 0.5f, 20, true);
-                trigger.AddComponent<TriggerBGPooling>().manager = manager;
+                Trigger(background, 20, "bgTrigger").AddComponent<TriggerBGPooling>().manager = manager;
             }
             manager.shortObstaclesParent = Make.Object("shortObstacles").transform;
             manager.longObstaclesParent = Make.Object("tallObstacles").transform;
@@ -77,9 +75,7 @@ namespace Host
 
         static void Pooling(Transform platform, float x, TallOrShortManager manager, bool pool)
         {
-            GameObject trigger = Make.Object("poolTrigger", platform, x, 5);
-            Make.Box(trigger, 0.5f, 20, true);
-            TriggerControlPooling pooling = trigger.AddComponent<TriggerControlPooling>();
+            TriggerControlPooling pooling = Trigger(platform, x, "poolTrigger").AddComponent<TriggerControlPooling>();
             pooling.manager = manager;
             pooling.shouldPoolPlatform = pool;
         }
@@ -136,10 +132,7 @@ namespace Host
                 Transform background = Make.Sprite("background" + i, controller.backgroundParent, 20 * i, 0).transform;
                 Make.Object("end", background, 20, 0);
                 Make.Object("mirroredEnd", background, -20, 0);
-                GameObject trigger = Make.Object("bgTrigger", background, 0, 0);
-                trigger.transform.position = new Vector3(20 * i, 0, 1);
-                Make.Box(trigger, 0.5f, 20, true);
-                trigger.AddComponent<HeavyLightPooling>().manager = controller;
+                Trigger(background, 0, "bgTrigger").AddComponent<HeavyLightPooling>().manager = controller;
             }
             Make.Tutorials(player, Make.Tutorial("HeavyOrLight0", Kind.Click, "Tap the light one to pick it up", controller.lightObjects[0].transform));
         }
@@ -209,6 +202,9 @@ namespace Host
                 Make.Tutorial("FastSlow1", Kind.Click, "Speed up: press the gas", manager.kmIndicator.transform));
         }
 
+        /// <summary>
+        /// A tall trigger across the way that the player passes through, behind the other boxes.
+        /// </summary>
         static GameObject Trigger(Transform parent, float x, string name)
         {
             GameObject trigger = Make.Object(name, parent, x, 0);
