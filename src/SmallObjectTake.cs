@@ -39,6 +39,7 @@ public class SmallObjectTake : MonoBehaviour {
 			transform.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
 			gameObject.GetComponent<Collider2D>().enabled = false;
 			manager.IncrementFalse();
+			manager.waitMove = false;
 		}
 	}
 }

@@ -72,6 +72,24 @@ namespace Tests
         }
 
         [Fact]
+        public void ASmallItemInTheWrongBoxFallsOffAndTheNextPairComes()
+        {
+            using (Play play = new Play(2, ("BigOrSmall0", 0), ("BigOrSmall1", 0)))
+            {
+                Transform small = Manager.smallObjects[0];
+                while (Manager.bigObjects[0].position.x < -9 || small.position.x < -9)
+                {
+                    play.Do("wait 0.1");
+                }
+                play.Do("drag big0 bigBox", "wait 1.1", "drag small0 bigBox", "wait 10");
+                Assert.False(small.GetComponent<Collider2D>().enabled);
+                Assert.True(small.position.y < -5);
+                Assert.Equal(-2, Manager.bigObjects[1].position.y);
+                Assert.Equal(-2, Manager.smallObjects[1].position.y);
+            }
+        }
+
+        [Fact]
         public void TheThirdMissReloadsTheLevel()
         {
             using (Play play = new Play(2))
