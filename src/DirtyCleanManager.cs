@@ -428,12 +428,15 @@ public class DirtyCleanManager : MonoBehaviour {
  
                             if (hit.collider.tag == "Machine")
                             {
-                                // Softener released on the machine is sent back, but the counter
-                                // below still goes up.
+                                // Softener released on the machine is sent back and not counted.
                                 if (handItem != 3)
                                 {
                                     endPoint = hit.collider.transform;
                                     dropped = true;
+                                    // OnDropFinished closes the lid once this reaches DirtyList.Count
+                                    // + 1. Each drop the machine takes adds one: every basket item,
+                                    // plus detergent.
+                                    objectCounterMachine++;
                                     if (handItem == 5)
                                     {
                                         // Moves to the next dirty item only when a basket item
@@ -450,10 +453,6 @@ public class DirtyCleanManager : MonoBehaviour {
                                 {
                                     left = true;
                                 }
-                                // OnDropFinished closes the lid once this reaches DirtyList.Count
-                                // + 1. Each counted drop adds one: every basket item, plus
-                                // detergent or softener.
-                                objectCounterMachine++;
 
                             }
                             else if (hit.collider.tag == "SoftenerPos")

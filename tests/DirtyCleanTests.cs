@@ -25,21 +25,29 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// Sorts every garment into its basket, which brings the machine up.
+        /// </summary>
+        static void Sort(Play play)
+        {
+            Do(play, "wait 0.1");
+            foreach (string garment in dirty)
+            {
+                Do(play, "drag " + garment + " dirtyBasket", "wait 1.1");
+            }
+            foreach (string garment in clean)
+            {
+                Do(play, "drag " + garment + " cleanBasket", "wait 1.1");
+            }
+            Do(play, "wait 1.1");
+        }
+
         [Fact]
         public void SortWashAndHangTheLaundryToUnlockTheNextLevel()
         {
             using (Play play = new Play(5))
             {
-                Do(play, "wait 0.1");
-                foreach (string garment in dirty)
-                {
-                    Do(play, "drag " + garment + " dirtyBasket", "wait 1.1");
-                }
-                foreach (string garment in clean)
-                {
-                    Do(play, "drag " + garment + " cleanBasket", "wait 1.1");
-                }
-                Do(play, "wait 1.1");
+                Sort(play);
                 Assert.Equal(2, Manager.phase);
                 Assert.Equal(0, Manager.dirtyBasket.transform.position.x);
                 for (int i = 0; i < 4; i++)
@@ -86,6 +94,26 @@ namespace Tests
                 Assert.Equal(Vector3.one, Play.Find("corapT").transform.localScale);
                 Assert.Single(Manager.DirtyList);
                 Assert.Equal(1, Manager.phase);
+            }
+        }
+
+        [Fact]
+        public void ASoftenerOnTheMachineGoesBackAndIsNotCounted()
+        {
+            using (Play play = new Play(5))
+            {
+                Sort(play);
+                Vector3 home = Manager.softener1.transform.position;
+                Do(play, "drag softener1 machineCollider", "wait 1.1", "drag detergent machineCollider", "wait 1.1");
+                Assert.Equal(home, Manager.softener1.transform.position);
+                for (int i = 0; i < 3; i++)
+                {
+                    Do(play, "drag dirtyBasket machineCollider", "wait 1.1");
+                }
+                Do(play, "wait 1.1");
+                Assert.Equal(2, Manager.phase);
+                Do(play, "drag dirtyBasket machineCollider", "wait 1.1", "wait 1.1");
+                Assert.Equal(3, Manager.phase);
             }
         }
     }
