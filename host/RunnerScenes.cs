@@ -41,12 +41,12 @@ namespace Host
             manager.platformsParent = Make.Object("platforms").transform;
             for (int i = 0; i < 3; i++)
             {
-                GameObject platform = Make.Sprite("platform" + i, manager.platformsParent, 30 * i, 0).gameObject;
+                GameObject platform = Make.Sprite("platform" + i, manager.platformsParent, 40 * i, 0).gameObject;
                 platform.tag = "Ground";
-                Make.Box(platform, 30, 2).offset = new Vector2(15, -1);
-                Make.Object("end", platform.transform, 30, 0);
-                Pooling(platform.transform, 7.5f, manager, true);
-                Pooling(platform.transform, 22.5f, manager, false);
+                Make.Box(platform, 40, 2).offset = new Vector2(20, -1);
+                Make.Object("end", platform.transform, 40, 0);
+                Pooling(platform.transform, 10, manager, true);
+                Pooling(platform.transform, 30, manager, false);
             }
             manager.backgroundParent = Make.Object("backgrounds").transform;
             for (int i = 0; i < 2; i++)

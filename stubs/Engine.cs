@@ -86,7 +86,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Destroys everything and sets the clocks, input and time scale back, for a fresh start.
+        /// Destroys everything and sets the clocks, input, time scale and random numbers back, for a
+        /// fresh start.
         /// </summary>
         public static void Clear()
         {
@@ -97,6 +98,7 @@ namespace UnityEngine
             destroyQueue.Clear();
             coroutines.Clear();
             Physics2D.Clear();
+            Random.Clear();
             pendingLoad = -1;
             Time.timeScale = 1;
             Input.Set(Vector3.zero, false);

@@ -269,8 +269,13 @@ namespace UnityEngine
 
     public static class Random
     {
-        // Seeded, so a run with the same input plays the same way.
-        static readonly System.Random generator = new System.Random(1);
+        // Seeded, so a run with the same input plays the same way; a fresh start seeds it again.
+        static System.Random generator = new System.Random(1);
+
+        internal static void Clear()
+        {
+            generator = new System.Random(1);
+        }
 
         /// <summary>
         /// The maximum is excluded.

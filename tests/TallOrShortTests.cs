@@ -8,10 +8,13 @@ namespace Tests
     {
         /// <summary>
         /// Jumps once before a short obstacle and twice before a tall one, as a player would.
+        /// Returns how far ahead of the player the first tutorial shown points.
         /// </summary>
-        static void Run(Play play, float seconds)
+        static float Run(Play play, float seconds)
         {
             TallOrShortManager manager = Play.Find("TallOrShortManager").GetComponent<TallOrShortManager>();
+            TutorialManager tutorials = manager.GetComponent<TutorialManager>();
+            float lead = float.NaN;
             Transform player = manager.player;
             Rigidbody2D body = player.GetComponent<Rigidbody2D>();
             bool again = false;
@@ -21,6 +24,10 @@ namespace Tests
                 if (Application.loadedLevel != 3)
                 {
                     break;
+                }
+                if (float.IsNaN(lead) && tutorials.IsTutorialActive())
+                {
+                    lead = tutorials.tutorialIndicator.transform.position.x - player.position.x;
                 }
                 play.PassTutorial();
                 Transform next = Play.Children(manager.shortObstaclesParent).Concat(Play.Children(manager.longObstaclesParent))
@@ -38,6 +45,7 @@ namespace Tests
                     again = false;
                 }
             }
+            return lead;
         }
 
         [Fact]
@@ -45,7 +53,7 @@ namespace Tests
         {
             using (Play play = new Play(3))
             {
-                Run(play, 120);
+                Assert.True(Run(play, 120) > 0);
                 Assert.Equal(1, Application.loadedLevel);
                 Assert.Equal(1, PlayerPrefs.GetInt("Level2Unlocked"));
                 Assert.Equal(0, play.Count("sound 19-hit"));
