@@ -93,7 +93,6 @@ namespace Host
             manager.TutorialText = Text("tutorialText", manager.TutorialPanel.transform);
             manager.TutorialPanel.SetActive(false);
             manager.tutorialIndicator = Sprite("tutorialIndicator", null, 0, 0).gameObject;
-            manager.tutorialIndicator.AddComponent<ScalePingPong>().LastPos = new Vector3(1.5f, 1.5f, 1);
             manager.tutorialIndicator.SetActive(false);
             return manager;
         }

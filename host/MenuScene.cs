@@ -30,6 +30,7 @@ namespace Host
             map.playButton.tag = "MainButton";
             Make.Box(map.playButton, 4, 2).enabled = false;
             map.playButton.AddComponent<Animator>();
+            map.playButton.AddComponent<ScalePingPong>().LastPos = new Vector3(1.5f, 1.5f, 1);
             map.settingButton = Make.Sprite("settingButton", map.mainPanel.transform, 10, 5).gameObject;
             map.araba = Make.Sprite("araba", map.mainPanel.transform, -6, -8).gameObject;
             map.araba.AddComponent<Animation>();

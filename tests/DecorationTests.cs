@@ -79,24 +79,19 @@ namespace Tests
         }
 
         [Fact]
-        public void ATutorialIndicatorPulsesToItsLastScaleAndEasesBackWhenStopped()
+        public void ThePlayButtonPulsesToItsLastScaleAndBack()
         {
             using (Play play = new Play(1))
             {
-                ScalePingPong pulse = null;
-                Engine.Build(() => pulse = Make.Tutorials(Make.Object("tutorials")).tutorialIndicator.GetComponent<ScalePingPong>());
-                pulse.gameObject.SetActive(true);
+                Transform button = Play.Find("playButton").transform;
                 float most = 0;
                 for (int i = 0; i < 40; i++)
                 {
                     play.Do("wait 0.1");
-                    most = Mathf.Max(most, pulse.transform.localScale.x);
+                    most = Mathf.Max(most, button.localScale.x);
                 }
                 Assert.InRange(most, 1.28f, 1.3f);
-                Assert.True(pulse.transform.localScale.x < most);
-                pulse.Active = false;
-                play.Do("wait 3");
-                Assert.Equal(1, pulse.transform.localScale.x, 2);
+                Assert.True(button.localScale.x < most);
             }
         }
 
