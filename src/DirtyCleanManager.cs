@@ -103,9 +103,9 @@ public class DirtyCleanManager : MonoBehaviour {
         if (softenerOff)
         {
             lerpCounter += Time.deltaTime;
-            // Sends the softener from where it was emptied (endPos, set in OnDropFinished) back to
-            // its start over one second.
-            softener1.transform.position = Vector3.Lerp(endPos, softenerPosStart, lerpCounter);
+            // Sends the bottle that was emptied from the softener slot back to where it was picked
+            // up (softenerPosStart, set in OnDropFinished) over one second.
+            returningSoftener.transform.position = Vector3.Lerp(softenerPos.transform.position, softenerPosStart, lerpCounter);
             if (lerpCounter >= 1)
             {
                 lerpCounter = 0;
@@ -433,9 +433,9 @@ public class DirtyCleanManager : MonoBehaviour {
                                 {
                                     endPoint = hit.collider.transform;
                                     dropped = true;
-                                    // OnDropFinished closes the lid once this reaches DirtyList.Count
-                                    // + 1. Each drop the machine takes adds one: every basket item,
-                                    // plus detergent.
+                                    // OnDropFinished closes the lid once every basket item is in and
+                                    // this reaches DirtyList.Count + 1. Each drop the machine or the
+                                    // softener slot takes adds one.
                                     objectCounterMachine++;
                                     if (handItem == 5)
                                     {
@@ -455,7 +455,7 @@ public class DirtyCleanManager : MonoBehaviour {
                                 }
 
                             }
-                            else if (hit.collider.tag == "SoftenerPos")
+                            else if (hit.collider.tag == "SoftenerPos" && handItem == 3)
                             {
                                 endPoint = hit.collider.transform;
                                 objectCounterMachine++;
@@ -465,10 +465,10 @@ public class DirtyCleanManager : MonoBehaviour {
                             else
                             {
                                 left = true;
-                                if (handItem != 3)
+                                if (handItem != 3 && handItem != 4)
                                 {
-                                    // A wrong drop hides the item by giving it zero scale while it
-                                    // travels back.
+                                    // A basket item dropped wrongly is hidden by zero scale while it
+                                    // travels back. The bottles stay in view.
                                     objectInHand.transform.localScale = Vector3.zero;
                                 }
                             }
@@ -509,7 +509,7 @@ public class DirtyCleanManager : MonoBehaviour {
                     {
                         if (phase == 2 || phase == 6)
                         {
-                            if (handItem != 3)
+                            if (handItem != 3 && handItem != 4)
                             {
                                 objectInHand.transform.localScale = Vector3.zero;
                             }
@@ -550,7 +550,9 @@ public class DirtyCleanManager : MonoBehaviour {
         // of moving.
         if (!softenerOn)
         {
-            objectInHand.transform.position = Vector3.Lerp(endPos, endPoint.transform.position + Vector3.up, lerpCounter);
+            // Heads one unit above a basket or the machine, where it shrinks away, and straight for
+            // its slot on the line.
+            objectInHand.transform.position = Vector3.Lerp(endPos, endPoint.transform.position + (phase != 6 ? Vector3.up : Vector3.zero), lerpCounter);
             if (phase != 6)
             {
                 // Items shrink into baskets and the machine. Items hung in phase 6 keep full size.
@@ -582,15 +584,13 @@ public class DirtyCleanManager : MonoBehaviour {
             if(softenerOn)
             {
                 softenerOn = false;
-                // Points at softener1 whichever bottle was dropped, since softenerOff returns only
-                // softener1.
-                objectInHand = softener1;
-                endPos = softener1.transform.position;
+                returningSoftener = objectInHand;
+                softenerPosStart = startPos;
                 softenerOff = true;
             }
             // Can be true again after further drops, which restarts the lid animation and sends
             // the level back to phase 3.
-            if (objectCounterMachine >= DirtyList.Count + 1)
+            if (objectCounterMachine >= DirtyList.Count + 1 && dirtyListCounter >= DirtyList.Count)
             {
                 kapak.SetTrigger("kapan");
                 machineAnimationPlaying = true;
@@ -710,6 +710,7 @@ public class DirtyCleanManager : MonoBehaviour {
     private bool softenerOn;
     private bool softenerOff;
     private Vector3 softenerPosStart;
+    private GameObject returningSoftener;
 
     int machineStartCounter;
 

@@ -21,7 +21,6 @@ public class DragDropBigOrSmall : DragDropManager {
 		objectInHand.transform.localScale = Vector3.Lerp(startSize, Vector3.zero, lerpCounter * 2);
 		
 		manager.waitMove = false;
-		manager.IncrementCorrect();
 		
 	}
 	
@@ -33,5 +32,6 @@ public class DragDropBigOrSmall : DragDropManager {
 	public override void OnFirstDropped()
 	{
 		DroppedObject.GetComponent<Animator>().SetTrigger("Open");
+		manager.IncrementCorrect();
 	}
 }

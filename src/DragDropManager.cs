@@ -95,7 +95,9 @@ public class DragDropManager : MonoBehaviour {
 
         if (Input.GetMouseButtonDown(0))
         {
-            if (!isHoldingAnything)
+            // A new pickup waits while an object is held, dropping or gliding home, because they
+            // share objectInHand, startPos and lerpCounter.
+            if (!isHoldingAnything && !dropped && !left)
             {
                 // fp and lp are screen-pixel positions, so moveThreshold is measured in pixels.
                 fp = Input.mousePosition;

@@ -144,7 +144,8 @@ public class GeceGunduzManager : MonoBehaviour {
         {
             if (isHandFull)
             {
-                if (!isLeft)
+                // A release while the last item still glides back or into its slot is ignored.
+                if (!isLeft && !isDropped)
                 {
                     // A glide back starts from the pointer position at release.
                     startPos = new Vector2(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y);

@@ -150,12 +150,14 @@ public class HeavyOrLightGameController : MonoBehaviour {
                     Debug.Log("lightend");
                     lightEnded = true;
                 }
-                // Checked after the light swap, so a roll switched to heavy is tested again here.
+                // Checked after the light swap, so a roll switched to heavy is tested again here. The
+                // switch back to light also finds the light list spent, if it is.
                 if(side == 1 && heavyIndex >= heavyObjects.Count)
                 {
                     side = 0;
                     Debug.Log("heavyend");
                     heavyEnded = true;
+                    lightEnded = lightIndex >= lightObjects.Count;
                 }
 
                 if (lightEnded && heavyEnded)

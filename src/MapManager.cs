@@ -68,16 +68,16 @@ public class MapManager : MonoBehaviour
 
 	
     void Awake () {
+        if(resetTest)
+        {
+            ResetTest();
+        }
         // Level 0 is always unlocked, so the first map button can be played even on a fresh
         // install or right after ResetTest.
         PlayerPrefs.SetInt("Level" + 0 + "Unlocked", 1);
         if(isTesting)
         {
            UnlockAllLevels();
-        }
-        if(resetTest)
-        {
-            ResetTest();
         }
        
     }

@@ -138,6 +138,7 @@ public class ParcaButunManager : MonoBehaviour {
                     if(hit != new RaycastHit2D() && hit.collider!=null)//Click actions for Raycast
                     {
                         if(hit.collider.tag!="Puzzle"){moveFlag=false;//if stop area or nonmovable area, cancel movement.
+                        Player.GetComponent<Animator>().SetTrigger("Stop");
 
                         //if you collect 4 puzzle  and touch exit, load next level
                         if(hit.collider.tag =="Exit" && puzzleCollected >= 4)

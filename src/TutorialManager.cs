@@ -36,6 +36,7 @@ public class TutorialManager : MonoBehaviour
     #region Time Independend lerp
 
     private float StartTime;
+    private IEnumerator lerpRoutine;
 
     #endregion
 
@@ -142,7 +143,10 @@ public class TutorialManager : MonoBehaviour
                     //Position tutorial indicator to radius from target
                     tutorialIndicator.transform.position = tutorials[index].GetTargetPos()+ Vector3.up * tutorials[index].GetRadius();
                 }
-                StartCoroutine(TimeIndependentLerp());
+                // The animation starts from zero whenever the tutorial is shown.
+                StartTime = Time.realtimeSinceStartup;
+                lerpRoutine = TimeIndependentLerp();
+                StartCoroutine(lerpRoutine);
             }
         }
     }
@@ -158,12 +162,11 @@ public class TutorialManager : MonoBehaviour
     {
         if (currentTutorial != -1)
         {
-            // Clearing the flag ends the animation loop on its next frame.
+            // Clearing the flag and stopping the routine end the animation loop.
             shouldShowTutorial = false;
             
-            // Resetting here makes the next tutorial's animation start from zero.
             StartTime = Time.realtimeSinceStartup;
-            StopCoroutine(TimeIndependentLerp());
+            StopCoroutine(lerpRoutine);
 
             lerpCounter = 0;
             TutorialPanel.SetActive(false);

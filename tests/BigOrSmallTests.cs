@@ -72,6 +72,22 @@ namespace Tests
         }
 
         [Fact]
+        public void AnItemGoingBackIsNotLeftHalfwayByTheNextOne()
+        {
+            using (Play play = new Play(2, ("BigOrSmall0", 0), ("BigOrSmall1", 0)))
+            {
+                Transform big = Manager.bigObjects[0];
+                while (Manager.bigObjects[1].position.x < -9)
+                {
+                    play.Do("wait 0.1");
+                }
+                play.Do("drag big0 smallBox", "drag big1 bigBox", "wait 1");
+                Assert.True(big.GetComponent<Collider2D>().enabled);
+                Assert.Equal(-2, big.position.y);
+            }
+        }
+
+        [Fact]
         public void ASmallItemInTheWrongBoxFallsOffAndTheNextPairComes()
         {
             using (Play play = new Play(2, ("BigOrSmall0", 0), ("BigOrSmall1", 0)))

@@ -98,14 +98,16 @@ namespace Tests
         }
 
         [Fact]
-        public void ASoftenerOnTheMachineGoesBackAndIsNotCounted()
+        public void ASoftenerOnTheMachineOrSoapOffItGoesBackAndIsNotCounted()
         {
             using (Play play = new Play(5))
             {
                 Sort(play);
                 Vector3 home = Manager.softener1.transform.position;
-                Do(play, "drag softener1 machineCollider", "wait 1.1", "drag detergent machineCollider", "wait 1.1");
+                Do(play, "drag softener1 machineCollider", "wait 1.1", "drag detergent firstBG", "wait 1.1");
                 Assert.Equal(home, Manager.softener1.transform.position);
+                Assert.Equal(Vector3.one, Play.Find("detergent").transform.localScale);
+                Do(play, "drag detergent machineCollider", "wait 1.1");
                 for (int i = 0; i < 3; i++)
                 {
                     Do(play, "drag dirtyBasket machineCollider", "wait 1.1");

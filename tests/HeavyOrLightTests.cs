@@ -11,9 +11,12 @@ namespace Tests
         {
             using (Play play = new Play(4))
             {
-                // When both lists are spent and the roll picks heavy, Update reads past the light list
-                // until a roll picks light; the level still ends.
-                play.knownException = "ArgumentOutOfRangeException";
+                // Nine rolls drawn first give an order where the light list is spent, then the heavy
+                // one, with no roll of light in between.
+                for (int i = 0; i < 9; i++)
+                {
+                    Random.Range(0, 2);
+                }
                 HeavyOrLightGameController player = Play.Find("player").GetComponent<HeavyOrLightGameController>();
                 for (int i = 0; i < 600 && Application.loadedLevel == 4; i++)
                 {

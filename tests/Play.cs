@@ -17,11 +17,6 @@ namespace Tests
         readonly TextWriter console = Console.Out;
         readonly StringWriter output = new StringWriter();
 
-        /// <summary>
-        /// An exception the game's own code is known to print, which the engine survives.
-        /// </summary>
-        public string knownException;
-
         public Play(int scene, params (string key, int value)[] prefs)
         {
             Console.SetOut(output);
@@ -76,7 +71,7 @@ namespace Tests
         public void Dispose()
         {
             Console.SetOut(console);
-            Assert.DoesNotContain(Output.Split('\n'), l => l.StartsWith("exception:") && (knownException == null || !l.Contains(knownException)));
+            Assert.DoesNotContain(Output.Split('\n'), l => l.StartsWith("exception:"));
         }
     }
 }

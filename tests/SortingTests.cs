@@ -49,6 +49,21 @@ namespace Tests
         }
 
         [Fact]
+        public void ATapWhileAnItemGoesToItsPlaceIsNotAnotherDrop()
+        {
+            using (Play play = new Play(6, ("GeceGunduz0", 0), ("GeceGunduz1", 0)))
+            {
+                GeceGunduzManager manager = Play.Find("GeceGunduzManager").GetComponent<GeceGunduzManager>();
+                Transform owl = Play.Find("owl").transform, bird = Play.Find("bird").transform;
+                play.Do("drag owl Night", "tap Day", "wait 1.1", "drag bird Day", "down 960 300", "up", "wait 1.1");
+                Assert.Equal(manager.positions[0].position, owl.position);
+                Assert.Equal(1.471f, owl.localScale.x, 3);
+                Assert.Equal(manager.positions[1].position, bird.position);
+                Assert.Equal(1.471f, bird.localScale.x, 3);
+            }
+        }
+
+        [Fact]
         public void EachThingTappedIntoItsBarrelUnlocksTheNextLevel()
         {
             using (Play play = new Play(8))
