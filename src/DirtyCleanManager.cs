@@ -24,7 +24,7 @@ public class DirtyCleanManager : MonoBehaviour {
         endPos = startPos;
         startSize = transform.localScale;
         // Must exist before LoadItems, since PlaceItem marks used slots in it.
-        positionsEmpty = new bool[8];
+        positionsTaken = new bool[8];
         LoadItems();
         phase = 1;
         DirtyList = new List<GameObject>();
@@ -67,7 +67,7 @@ public class DirtyCleanManager : MonoBehaviour {
     }
     /// <summary>
     /// Picks random slots until it finds a free one. The loop never ends if every slot in
-    /// positionsEmpty is already taken, so calls must not outnumber its 8 slots or the children of
+    /// positionsTaken is already set, so calls must not outnumber its 8 slots or the children of
     /// positionsParent.
     /// </summary>
     void PlaceItem(SpriteRenderer rendererOfObject)
@@ -76,10 +76,10 @@ public class DirtyCleanManager : MonoBehaviour {
         int index = -1;
         do
         {
-            index = Random.Range(0, positionsEmpty.Length);
+            index = Random.Range(0, positionsTaken.Length);
         }
-        while (positionsEmpty[index]);
-        positionsEmpty[index] = true;
+        while (positionsTaken[index]);
+        positionsTaken[index] = true;
         t.position = positionsParent.GetChild(index).position;
     }
 
@@ -718,7 +718,7 @@ public class DirtyCleanManager : MonoBehaviour {
     float machineAnimationTimer;
 
     public Transform positionsParent;
-    bool[] positionsEmpty;
+    bool[] positionsTaken;
 
     public GoogleAnalyticsV3 googleAnalytics;
     #endregion

@@ -478,10 +478,10 @@ public class MapManager : MonoBehaviour
                 // level button.
                 if(hit.collider.tag=="Button" && moveFlag==false)//For buttons
                 {
-                    int typeHolder=hit.collider.gameObject.GetComponent<TypeHolder>().type;
-                    if(PlayerPrefs.GetInt ("Level" + typeHolder + "Unlocked", 0) != 0){
+                    int level=hit.collider.gameObject.GetComponent<TypeHolder>().type;
+                    if(PlayerPrefs.GetInt ("Level" + level + "Unlocked", 0) != 0){
                          SM.PlaySound(24);
-                        PlayLevel(typeHolder);
+                        PlayLevel(level);
                     }
                                        
                 }

@@ -24,7 +24,7 @@ public class PuzzleManager : MonoBehaviour {
 	bool shouldEnd;
 	float endTimer;
 
-	bool[] positionsBool;
+	bool[] positionsTaken;
 	public Transform[] positions;
 	public Transform obj1, obj2, obj3, obj4;
 
@@ -35,7 +35,7 @@ public class PuzzleManager : MonoBehaviour {
 		googleAnalytics=GameObject.Find("GAv3").GetComponent<GoogleAnalyticsV3>();
 		googleAnalytics.LogScreen(Application.loadedLevelName);
 		// Tracks which of the four slot positions are taken, so no two shapes share one.
-		positionsBool=new bool[4];
+		positionsTaken=new bool[4];
 
 		LoadShapes(obj1);
 		LoadShapes(obj2);
@@ -51,14 +51,14 @@ public class PuzzleManager : MonoBehaviour {
 	/// </summary>
 	void LoadShapes(Transform goTrans)
 	{
-		int tempRand = -1;
+		int positionIndex = -1;
 		do{
-			tempRand= Random.Range(0,4);
+			positionIndex= Random.Range(0,4);
 
-		}while(positionsBool[tempRand]);
-		positionsBool[tempRand]= true;
-		goTrans.position = positions[tempRand].position;
-		goTrans.localEulerAngles = positions[tempRand].localEulerAngles;
+		}while(positionsTaken[positionIndex]);
+		positionsTaken[positionIndex]= true;
+		goTrans.position = positions[positionIndex].position;
+		goTrans.localEulerAngles = positions[positionIndex].localEulerAngles;
 	}
 
 	// Update is called once per frame

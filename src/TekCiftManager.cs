@@ -27,7 +27,7 @@ public class TekCiftManager : MonoBehaviour {
     //To Finish
     int objectCounter;
     public GameObject loadingScreen;
-    bool endCounter;
+    bool shouldEnd;
 
 
     //for Analytics
@@ -53,15 +53,15 @@ public class TekCiftManager : MonoBehaviour {
         {
             // Child 0 of a slot holds shoes and child 1 holds gloves. The name prefix ("a" for
             // shoe, "e" for glove) plus the index is parsed back in CheckInputs.
-            GameObject temp_ = positions[itemCounter].GetChild(0).GetChild(itemIndex).gameObject;
-            temp_.SetActive(true);
-            temp_.name = "a" + itemIndex;
+            GameObject item = positions[itemCounter].GetChild(0).GetChild(itemIndex).gameObject;
+            item.SetActive(true);
+            item.name = "a" + itemIndex;
         }
         else
         {
-            GameObject temp_ = positions[itemCounter].GetChild(1).GetChild(itemIndex).gameObject;
-            temp_.SetActive(true);
-            temp_.name = "e" + itemIndex;
+            GameObject item = positions[itemCounter].GetChild(1).GetChild(itemIndex).gameObject;
+            item.SetActive(true);
+            item.name = "e" + itemIndex;
         }
         // Each call fills the next slot. A call beyond positions.Length throws.
         itemCounter++;
@@ -105,10 +105,10 @@ public class TekCiftManager : MonoBehaviour {
 
         // Waits one second after the final placement before unlocking and loading the map, giving
         // sound 10 time to play.
-        if (endCounter) {
+        if (shouldEnd) {
             lerpCounter += Time.deltaTime;
             if (lerpCounter >= 1) {
-                endCounter = false;
+                shouldEnd = false;
                 lerpCounter = 0;
 
 
@@ -126,12 +126,12 @@ public class TekCiftManager : MonoBehaviour {
     /// checkInput is taking the input from mouse click and trying to find the object using the position.
     /// </summary>
     private void CheckInputs() {
-        Vector2 tempPos = new Vector2(Camera.main.ScreenToWorldPoint(Input.mousePosition).x,
+        Vector2 worldPos = new Vector2(Camera.main.ScreenToWorldPoint(Input.mousePosition).x,
                                             Camera.main.ScreenToWorldPoint(Input.mousePosition).y);
 
         // A ray with zero direction and distance acts as a point test for the collider under the
         // pointer.
-        RaycastHit2D hit = Physics2D.Raycast(tempPos, Vector2.zero, 0);
+        RaycastHit2D hit = Physics2D.Raycast(worldPos, Vector2.zero, 0);
 
         if (Input.GetMouseButtonDown(0)) {
             if (!isHandFull) {
@@ -232,7 +232,7 @@ public class TekCiftManager : MonoBehaviour {
                     // Checked after every release, right or wrong.
                     if (objectCounter >= 8) {
                         GameObject.Find("SoundManager").GetComponent<SoundManager>().PlaySound(10);
-                        endCounter = true;
+                        shouldEnd = true;
                     }
                 }
             }
