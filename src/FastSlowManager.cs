@@ -35,7 +35,7 @@ public class FastSlowManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        googleAnalytics = (GameObject.Find("GAv3")).GetComponent<GoogleAnalyticsV3>();
+        googleAnalytics = GameObject.Find("GAv3").GetComponent<GoogleAnalyticsV3>();
         googleAnalytics.LogScreen(Application.loadedLevelName);
 
         // The integer Random.Range excludes its upper bound, so this is a 50/50 pick between 0 and
@@ -58,8 +58,8 @@ public class FastSlowManager : MonoBehaviour {
         // Child 0 of each background marks where the next background must be placed.
         endPointBG = backgroundPool[backgroundIndex].GetChild(0).position;
 
-        SM = (GameObject.Find("SoundManager")).GetComponent<SoundManager>();
-        OS = (GameObject.Find("OtherSoundManager")).GetComponent<OtherSounds>();
+        SM = GameObject.Find("SoundManager").GetComponent<SoundManager>();
+        OS = GameObject.Find("OtherSoundManager").GetComponent<OtherSounds>();
 
         if(car)
             OS.PlaySound(0);
@@ -258,7 +258,7 @@ public class FastSlowManager : MonoBehaviour {
     /// </summary>
     public void BackToMaps()
     {
-        (GameObject.Find("SoundManager")).GetComponent<SoundManager>().PlaySound(24);
+        GameObject.Find("SoundManager").GetComponent<SoundManager>().PlaySound(24);
         PlayerPrefs.SetInt("main", 1);
         loadingScreen.GetComponent<LoadingScreen>().OpenScene(1);
     }

@@ -39,11 +39,11 @@ public class FullEmptyManager : MonoBehaviour {
 
 	void Start () {
 
-        googleAnalytics = (GameObject.Find("GAv3")).GetComponent<GoogleAnalyticsV3>();
+        googleAnalytics = GameObject.Find("GAv3").GetComponent<GoogleAnalyticsV3>();
         googleAnalytics.LogScreen(Application.loadedLevelName);
         spawnRate = 2;
         objectTime = 1;
-        (GameObject.Find("OtherSoundManager")).GetComponent<OtherSounds>().PlaySound(1);
+        GameObject.Find("OtherSoundManager").GetComponent<OtherSounds>().PlaySound(1);
 	}
 
     bool shouldEnd;
@@ -226,7 +226,7 @@ public class FullEmptyManager : MonoBehaviour {
 
         if (fullDone && emptyDone)
         {
-            (GameObject.Find("SoundManager")).GetComponent<SoundManager>().PlaySound(9);
+            GameObject.Find("SoundManager").GetComponent<SoundManager>().PlaySound(9);
             ended = true;
             shouldEnd = true;
 
@@ -268,7 +268,7 @@ public class FullEmptyManager : MonoBehaviour {
         }
         else
         {
-            (GameObject.Find("SoundManager")).GetComponent<SoundManager>().PlaySound(25);
+            GameObject.Find("SoundManager").GetComponent<SoundManager>().PlaySound(25);
         }
     }
 
@@ -284,13 +284,13 @@ public class FullEmptyManager : MonoBehaviour {
         }
         else
         {
-            (GameObject.Find("SoundManager")).GetComponent<SoundManager>().PlaySound(25);
+            GameObject.Find("SoundManager").GetComponent<SoundManager>().PlaySound(25);
         }
     }
 
     public void BackToMaps()
     {
-        (GameObject.Find("SoundManager")).GetComponent<SoundManager>().PlaySound(24);
+        GameObject.Find("SoundManager").GetComponent<SoundManager>().PlaySound(24);
         PlayerPrefs.SetInt("main", 1);
         loadingScreen.GetComponent<LoadingScreen>().OpenScene(1);
     }

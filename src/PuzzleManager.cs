@@ -53,7 +53,7 @@ public class PuzzleManager : MonoBehaviour {
 	{
 		int positionIndex = -1;
 		do{
-			positionIndex= Random.Range(0,4);
+			positionIndex= Random.Range(0,positionsTaken.Length);
 
 		}while(positionsTaken[positionIndex]);
 		positionsTaken[positionIndex]= true;

@@ -115,7 +115,7 @@ public class TekCiftManager : MonoBehaviour {
                 //Unlock the next level....
                 PlayerPrefs.SetInt("main", 1);
                 // Writes the key "Level10Unlocked".
-                PlayerPrefs.SetInt("Level" + (10) + "Unlocked", 1);
+                PlayerPrefs.SetInt("Level" + 10 + "Unlocked", 1);
 
                 loadingScreen.GetComponent<LoadingScreen>().OpenScene(1);
             }
