@@ -72,7 +72,6 @@ public class DirtyCleanManager : MonoBehaviour {
     /// </summary>
     void PlaceItem(SpriteRenderer rendererOfObject)
     {
-        Transform t = rendererOfObject.transform;
         int index = -1;
         do
         {
@@ -80,7 +79,7 @@ public class DirtyCleanManager : MonoBehaviour {
         }
         while (positionsTaken[index]);
         positionsTaken[index] = true;
-        t.position = positionsParent.GetChild(index).position;
+        rendererOfObject.transform.position = positionsParent.GetChild(index).position;
     }
 
     protected void FixedUpdate()

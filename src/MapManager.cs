@@ -122,9 +122,6 @@ public class MapManager : MonoBehaviour
         //================================================
 
         currentLevel=PlayerPrefs.GetInt ("currentLevel",0);
-        // Keeps the stored value, because the level 10 branch decrements currentLevel before it
-        // reads the car's start point.
-        int olabilirCurrentLevel=currentLevel;
         // Each levels[i] holds three waypoints (children 0 to 2); the car parks on child 2 of the
         // previous level, and level 0 starts on its own child 0.
         if(currentLevel==0)
@@ -135,7 +132,7 @@ public class MapManager : MonoBehaviour
         {
         	// A stored value of 10 places the car at the end of levels[8] and treats it as level
         	// 9; the FixedUpdate branch for nextLevel 9 stores nextLevel+1.
-        	Car.transform.position=levels[olabilirCurrentLevel-2].GetChild(2).position;
+        	Car.transform.position=levels[currentLevel-2].GetChild(2).position;
         	currentLevel--;
         }
         else
